@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class Interface : MonoBehaviour
+{
+	private Vector2 margin;
+	public Texture2D barTexture;
+	GameManager mangGame;
+	/// <summary>
+	/// Counts down from 100 seconds and wraps back to 100.
+	/// </summary>
+	private float derp = 100f;
+	private Sprite TargetObject;
+
+	private float Native_width = 1280f;
+	private float Native_height = 768f;
+
+	public SpriteRenderer TargetItem;
+
+	// Use this for initialization
+	void Start () 
+	{
+		 mangGame = FindObjectOfType<GameManager>();
+	
+
+	}
+
+	public void SetTarget(Sprite sp)
+	{
+		TargetItem.sprite = sp;
+
+	}
+
+	// Update is called once per frame
+	void Update () 
+	{
+		derp -= Time.deltaTime;
+
+		if (derp <= 0) 
+		{
+			derp = 100f;
+		}
+	}
+
+	void OnGUI()
+	{
+		// The HUD is laid out in 1280x768 coordinates and scaled by the matrix below; at 1920x1080
+		// the ratios are 1.5 and about 1.41.
+		margin = new Vector2( Native_width/2, Native_height/2 );
+
+		float ratio_width = Screen.width  / Native_width;
+		float ratio_height = Screen.height / Native_height;
+
+		GUI.matrix = Matrix4x4.TRS( new Vector3(0,0,0), Quaternion.identity, new Vector3( ratio_width, ratio_height, 1f ) );
+
+		Player activePlayer = mangGame.CurrentPlayer;
+		float ap = activePlayer.data.AP;
+		// The AP bar is drawn only when fade state 1 is not active; its width in pixels equals the
+		// remaining AP, so 100 AP gives a 100-unit bar.
+		if (!mangGame.FadeStates (1)) {
+			GUI.Box (new Rect (75, 23, 100, 27), "Player: " + (mangGame.ActivePlayerNum + 1));
+			GUI.Box (new Rect (75, 50, 100, 27), "AP: " + (int)ap + " / 100");
+			GUI.DrawTexture (new Rect (75, 77, (int)ap, 25), barTexture);
+		}
+		if (mangGame.FadeStates(2)) {
+			// Uses Screen.height inside the scaled matrix, so this label's height is scaled twice.
+			GUI.Label(new Rect(500, Screen.height/2 - 100, 250, 75), "Press Space to proceed next players Turn" );
+		}
+
+
+
+	}
+
+}

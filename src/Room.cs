@@ -1,0 +1,156 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Fades its own sprites and meshes in and out and shows only the characters standing in it.
+/// </summary>
+public class Room : MonoBehaviour {
+
+    int RoomIndex;
+	
+	MansionObject[] ChildObjects;
+	SpriteRenderer[] Graphics;
+	MeshRenderer[] Graphics2;
+	
+	GameManager mngr;
+
+	// Use this for initialization
+	void Start () 
+	{
+		mngr = FindObjectOfType<GameManager>();
+
+		ChildObjects = GetComponentsInChildren<MansionObject>();
+		Graphics = GetComponentsInChildren<SpriteRenderer>();
+		Graphics2 = GetComponentsInChildren<MeshRenderer>();
+
+
+		Debug.Log(Graphics2.Length);
+		for (int i = 0; i < Graphics.Length; i++) 
+		{
+			// Zero-duration fades hide every room at start, so rooms appear only once entered.
+			iTween.FadeTo(Graphics[i].gameObject, 0, 0);
+		}
+
+		for (int i = 0; i < Graphics2.Length; i++) 
+		{
+			iTween.FadeTo(Graphics2[i].gameObject, 0, 0);
+		}
+	}
+
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		// Only objects tagged Player reveal the room; any collider leaving it hides the room
+		// again.
+		if (other.tag == "Player") 
+		{
+			for (int i = 0; i < Graphics.Length; i++) 
+			{
+				iTween.FadeTo(Graphics[i].gameObject, 1f, 1f);
+			}
+			for (int i = 0; i < Graphics2.Length; i++) 
+			{
+				iTween.FadeTo(Graphics2[i].gameObject, 1f, 1f);
+			}
+
+			// Updates the entering player's room before the loop below, so that player counts as
+			// present.
+			other.SendMessage("ChangeCurRoom",this);
+
+			for (int j = 0; j < InstanceManager.Players.Count; j++) 
+			{
+				Player Get_Current_Player = InstanceManager.Players[j];
+                Debug.Log("Player room: " + Get_Current_Player.rCurrentRoom + ".  current room: " + this);
+
+                // Characters in this room are faded in and all others out, so players only see who
+                // shares their room.
+                if (Get_Current_Player.rCurrentRoom == this )
+				{
+					if (Get_Current_Player._character != null) 
+					{
+						SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+						for (int i = 0; i < rends.Length; i++) 
+						{
+							iTween.FadeTo(rends[i].gameObject, 1f, 1f);
+						}
+
+
+					}
+					
+				}
+				
+				else if (Get_Current_Player._character != null)
+				{ 
+					SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+					for (int i = 0; i < rends.Length; i++) 
+					{
+						iTween.FadeTo(rends[i].gameObject, 0, 1f);
+					}
+				}
+			}
+            
+		}
+	}
+	
+	void OnTriggerExit2D(Collider2D other)
+	{
+		for (int i = 0; i < Graphics.Length; i++) 
+		{
+			iTween.FadeTo(Graphics[i].gameObject, 0f, 1f);
+		}
+		for (int i = 0; i < Graphics2.Length; i++) 
+		{
+			iTween.FadeTo(Graphics2[i].gameObject, 0f, 1f);
+		}
+	}
+
+	public void Show(Player other)
+	{
+        for (int i = 0; i < Graphics.Length; i++)
+        {
+            iTween.FadeTo(Graphics[i].gameObject, 1f, 1f);
+        }
+        for (int i = 0; i < Graphics2.Length; i++)
+        {
+            iTween.FadeTo(Graphics2[i].gameObject, 1f, 1f);
+        }
+
+        for (int j = 0; j < InstanceManager.Players.Count; j++)
+        {
+            Player Get_Current_Player = InstanceManager.Players[j];
+
+            if (Get_Current_Player.rCurrentRoom == this)
+            {
+                // Unlike OnTriggerEnter2D, there is no null check on _character here.
+                SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+                for (int i = 0; i < rends.Length; i++)
+                {
+                    iTween.FadeTo(rends[i].gameObject, 1f, 1f);
+                }
+
+            }
+
+            else
+            {
+                SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+                for (int i = 0; i < rends.Length; i++)
+                {
+                    iTween.FadeTo(rends[i].gameObject, 0f, 1f);
+                }
+            }
+        }	
+    }
+	
+    public void Hide(Player other)
+    {
+        for (int i = 0; i < Graphics.Length; i++)
+        {
+            iTween.FadeTo(Graphics[i].gameObject, 0f, 1f);
+        }
+        for (int i = 0; i < Graphics2.Length; i++)
+        {
+            iTween.FadeTo(Graphics2[i].gameObject, 0f, 1f);
+        }
+
+
+    }
+}
