@@ -72,7 +72,8 @@ public static class Scene
 		Fire = fire.AddComponent<FirePlace>();
 
 		GameObject dogObject = Make("Dog", 12, 0);
-		dogObject.AddComponent<Rigidbody2D>();
+		// Slowed, so the dog stops soon when it is no longer driven.
+		dogObject.AddComponent<Rigidbody2D>().drag = 10;
 		Box(dogObject, 1, 1, false);
 		Dog = dogObject.AddComponent<dog>();
 		Dog.Head = Look(Make("Head", 12.4f, 0.3f, dogObject.transform), "01_head");
@@ -94,7 +95,7 @@ public static class Scene
 		Ghost = Make("Ghost", 3, -2.5f).AddComponent<Spookyness>();
 		Ghost.scaresPlayer1 = true;
 		Ghost.effectRadius = 1.5f;
-		Ghost.scaryForce = new Vector3(0, 1);
+		Ghost.scaryForce = new Vector3(1, 0);
 		Ghost.workablePreventMethod = "Lantern";
 
 		Table = Make("RoomTable", 0, 0).AddComponent<ShowRooms>();

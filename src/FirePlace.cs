@@ -65,33 +65,31 @@ public class FirePlace : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lights the fire unless it was put out; the lit sprite is set even when the state stays
-	/// extinguished.
+	/// Lights the fire unless it was put out.
 	/// </summary>
 	public void Activate()
 	{
 		if (state != fireState.extinguished)
         {
             state = fireState.Fire;
+			spriterenderer.sprite = SpriteManager.Instance.GetHHSprite("TakkaTuli");
 		}
-		spriterenderer.sprite = SpriteManager.Instance.GetHHSprite("TakkaTuli");
 	}
 
 	/// <summary>
-	/// Only changes the state when it is already Fire, so it leaves None and extinguished
-	/// untouched.
+	/// Only changes the state when it is Fire, so it leaves None and extinguished untouched.
 	/// </summary>
 	public void PutOut()
 	{
 		if (state != fireState.extinguished && state != fireState.None)
         {
-            state = fireState.Fire;
+            state = fireState.extinguished;
 		}
 	}
 
 	/// <summary>
-	/// No caller here; presumably reached by message on each turn change so the look follows the
-	/// new player's fear.
+	/// Reached by message from GameManager on each turn change, so the look follows the new
+	/// player's fear.
 	/// </summary>
 	void TurnChange()
 	{

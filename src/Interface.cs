@@ -62,8 +62,7 @@ public class Interface : MonoBehaviour
 			GUI.DrawTexture (new Rect (75, 77, (int)ap, 25), barTexture);
 		}
 		if (mangGame.FadeStates(2)) {
-			// Uses Screen.height inside the scaled matrix, so this label's height is scaled twice.
-			GUI.Label(new Rect(500, Screen.height/2 - 100, 250, 75), "Press Space to proceed next players Turn" );
+			GUI.Label(new Rect(500, Native_height/2 - 100, 250, 75), "Press Space to proceed next players Turn" );
 		}
 
 

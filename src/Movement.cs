@@ -35,7 +35,7 @@ public class Movement : MonoBehaviour
 			{
 			case movementState.Normal:
 				Vector2 vel = new Vector2 (horAxis, verAxis) * movspeed;
-				rigidbody2D.velocity = vel;
+				rigidbody2D.velocity = vel + extraVelocity;
 
 				// AP spent scales with speed: full input at movspeed 6 and APUsage 0.1 costs 0.6
 				// AP per physics step.
@@ -65,7 +65,7 @@ public class Movement : MonoBehaviour
 
 				// Fleeing is 1.5 times faster and costs AP in proportion to that speed.
 				Vector2 vel2 = new Vector2 (horAxis, verAxis) * movspeed * 1.5f;
-				rigidbody2D.velocity = vel2;
+				rigidbody2D.velocity = vel2 + extraVelocity;
 
 				player.data.AP -= vel2.magnitude * player.data.APUsage;
 				if (player.data.AP < 0) player.EndTurn();
@@ -73,7 +73,7 @@ public class Movement : MonoBehaviour
 				break;
 			case movementState.Overcautious:
 				Vector2 vel3 = new Vector2 (horAxis, verAxis) * movspeed * 0.5f;
-				rigidbody2D.velocity = vel3;
+				rigidbody2D.velocity = vel3 + extraVelocity;
 
 				// Cautious movement is half speed but costs twice the AP per unit of speed.
 				player.data.AP -= vel3.magnitude * player.data.APUsage * 2;

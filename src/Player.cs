@@ -73,8 +73,8 @@ public class Player : MonoBehaviour
 	{
 		if (GameManager.Instance.UI == null)
 			Debug.Log ("UI IS NULL");
-		// TreasureToCollect must not be empty here: index 0 throws on an empty list, and this turn
-		// would be reached after a win.
+		// TreasureToCollect must not be empty here: index 0 throws on an empty list, and no turn
+		// starts after a win.
 		if (TreasureToCollect[0] == null)
 			Debug.Log ("treasure IS NULL");		
 		// The UI shows only the next treasure; they must be collected in list order.

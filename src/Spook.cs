@@ -33,13 +33,16 @@ public class Spook : MonoBehaviour
 		// Reset each frame, so the penalty lasts only while sources are near.
 		player.data.APUsage = 0.1f;
 		movement.extraVelocity = Vector2.zero;
+		addedForce = Vector3.zero;
+		lostAP = 0;
+		equippedItem = player.CarryItem != null ? player.CarryItem.type.ToString() : null;
 
 		Spookyness[] list = FindObjectsOfType<Spookyness>();
 		for (int i = 0; i < list.Length; i++) 
 		{
-			// A source affects player 1 only when scaresPlayer1 is false, and the other player
-			// only when it is true.
-			if ((!list[i].scaresPlayer1 && player1) || (list[i].scaresPlayer1 && !player1)) 
+			// A source affects player 1 only when scaresPlayer1 is true, and the other player
+			// only when it is false.
+			if ((list[i].scaresPlayer1 && player1) || (!list[i].scaresPlayer1 && !player1)) 
 			{
 				// Prevention works only when the equipped item name equals the source's method
 				// string.
@@ -50,9 +53,7 @@ public class Spook : MonoBehaviour
 					{
 						if ((list[i].transform.position - transform.position).magnitude < list[i].effectRadius)
 						{
-							// addedForce and lostAP are never reset, so they build up every frame
-							// a player stays in range; a prevented source adds half the push and
-							// 0.5 AP.
+							// A prevented source adds half the push and 0.5 AP.
 							addedForce += (list[i].scaryForce + (list[i].transform.position - transform.position)) / 2;
 							lostAP += 0.5f;
 						}

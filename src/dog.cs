@@ -83,6 +83,8 @@ public class dog : MonoBehaviour
 	
 		centerPoint = transform.position;
 		RandomizePoint();
+		// Registers with the shared list so the look follows each turn change.
+		InstanceManager.Instance._PhobiaObjects.Add(gameObject);
 
 
 
@@ -146,11 +148,11 @@ public class dog : MonoBehaviour
 			distance = (player.transform.position - transform.position).magnitude;
 
 			// Between the gaps, speed rises as the dog falls behind: with gaps 1 and 3 and
-			// distance 2, speed is 5 times 1/1, or 5. Within distanceGap, Speed keeps its previous
+			// distance 2, speed is 5 times 1/2, or 2.5. Within distanceGap, Speed keeps its previous
 			// value.
 			if (distance>distanceGap && distance <= distanceMaxGap)
 			{
-				Speed = DefaultSpeed*(((distance - distanceGap)/( distanceMaxGap - distance )));
+				Speed = DefaultSpeed*(((distance - distanceGap)/( distanceMaxGap - distanceGap )));
 			}
 			else if (distance>distanceMaxGap)
 			{

@@ -337,6 +337,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
+		public float drag;
 	}
 
 	public class AudioSource : Component
@@ -483,13 +484,16 @@ namespace UnityEngine
 			Call("OnGUI");
 		}
 
-		// Moves the bodies, then sends trigger enter and exit to the trigger's object, and collision
+		// Slows and moves the bodies, then sends trigger enter and exit to the trigger's object, and collision
 		// to a body touching another solid collider; an object's own children are not touched.
 		static void Physics()
 		{
 			Rigidbody2D[] bodies = Object.FindObjectsOfType<Rigidbody2D>();
 			foreach (Rigidbody2D body in bodies)
+			{
+				body.velocity = body.velocity * (1 / (1 + Time.deltaTime * body.drag));
 				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+			}
 			Collider2D[] colliders = Object.FindObjectsOfType<Collider2D>();
 			var now = new HashSet<(Collider2D body, Collider2D trigger)>();
 			foreach (Rigidbody2D body in bodies)

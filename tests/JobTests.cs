@@ -74,4 +74,89 @@ public class JobTests
 		Assert.False(player.PlayerTurn || Scene.Player2.PlayerTurn);
 		Assert.Equal(7.6f, player.transform.position.x, 3);
 	}
+
+	// The current player's turn ends, the fade passes, and Space starts the next one's.
+	static void NextTurn()
+	{
+		Game.CurrentPlayer.EndTurn();
+		Program.Hold("Horizontal", 0, 60);
+		Program.Press("space");
+	}
+
+	[Fact]
+	public void FireplaceLightsForThoseUnafraidAndStaysOutOncePutOut()
+	{
+		Begin();
+		SpriteRenderer look = Scene.Fire.GetComponent<SpriteRenderer>();
+		ParticleSystem flames = Scene.Fire.GetComponentInChildren<ParticleSystem>();
+		Vector2 fire = Scene.Fire.transform.position;
+		Engine.Click(fire);
+		NextTurn();
+		Assert.Equal("Takka", look.sprite.name);
+		Engine.Click(fire);
+		Assert.Equal("TakkaTuli", look.sprite.name);
+		NextTurn();
+		Assert.Equal("TakkaTuliBada", look.sprite.name);
+		Assert.False(flames.isPlaying);
+		NextTurn();
+		Assert.Equal("TakkaTuli", look.sprite.name);
+		Assert.True(flames.isPlaying);
+
+		Scene.Fire.PutOut();
+		NextTurn();
+		Assert.Equal("Takka", look.sprite.name);
+		Assert.False(flames.isPlaying);
+		NextTurn();
+		Engine.Click(fire);
+		Assert.Equal("Takka", look.sprite.name);
+	}
+
+	[Fact]
+	public void DogFollowsFasterAsItFallsBehindAndLooksAsTheTurnsPlayerFears()
+	{
+		Begin();
+		Assert.Equal("01_head", Scene.Dog.Head.sprite.name);
+		Engine.Click(Scene.Dog.transform.position);
+		Assert.True(Scene.Dog.picked);
+		Transform player = Scene.Player1.transform;
+		Scene.Dog.transform.position = player.position + new Vector3(1.5f, 0);
+		Program.Hold("Vertical", 1, 1);
+		Assert.Equal(1.25f, Scene.Dog.Speed, 3);
+		Scene.Dog.transform.position = player.position + new Vector3(2.5f, 0);
+		Program.Hold("Vertical", 1, 1);
+		Assert.Equal(3.75f, Scene.Dog.Speed, 3);
+		Scene.Dog.transform.position = player.position + new Vector3(4, 0);
+		Program.Hold("Vertical", 1, 1);
+		Assert.Equal(5f, Scene.Dog.Speed);
+		Engine.Click(Scene.Dog.transform.position);
+		Assert.False(Scene.Dog.picked);
+
+		NextTurn();
+		Assert.Equal("04_head", Scene.Dog.Head.sprite.name);
+		Assert.True(Scene.Dog.GetComponentInChildren<ParticleSystem>().isPlaying);
+	}
+
+	[Fact]
+	public void GhostHauntsItsPlayerInRangeAndTheLanternHalvesIt()
+	{
+		Begin();
+		Player player = Scene.Player1;
+		player.transform.position = new Vector3(3, -1.5f);
+		Scene.Player2.transform.position = new Vector3(3, -3.5f);
+		Program.Hold("Horizontal", 0, 2);
+		Assert.Equal(1.1f, player.data.APUsage, 3);
+		Assert.Equal(0.1f, Scene.Player2.data.APUsage, 3);
+		Assert.Equal(1f, player.rigidbody2D.velocity.x, 3);
+		Assert.Equal(-1f, player.rigidbody2D.velocity.y, 3);
+
+		Engine.Click(Scene.Lantern.transform.position);
+		Program.Hold("Horizontal", 0, 2);
+		Assert.Equal(0.6f, player.data.APUsage, 3);
+		Assert.Equal(0.5f, player.rigidbody2D.velocity.x, 1);
+
+		player.transform.position = new Vector3(3, 1);
+		Program.Hold("Horizontal", 0, 2);
+		Assert.Equal(0.1f, player.data.APUsage, 3);
+		Assert.Equal(0f, player.rigidbody2D.velocity.magnitude);
+	}
 }
