@@ -62,9 +62,11 @@ public static class Program
 		Console.WriteLine("  HUD: " + string.Join(" | ", GUI.drawn.Select(d => d.text == "bar" ? "bar " + d.rect.width : d.text))
 			+ " | target: " + Scene.Hud.TargetItem.sprite + " | camera " + Scene.Camera.transform.position + " fade " + iTween.cameraFadeAlpha);
 		foreach (Player p in new[] { Scene.Player1, Scene.Player2 })
-			Console.WriteLine("  " + p.name + " at " + p.transform.position + " in " + p.rCurrentRoom + ", " + p.GetComponent<Movement>().state
-				+ ", AP usage " + p.data.APUsage + (p.CarryItem != null ? ", carries " + p.CarryItem : "") + ", treasures left " + p.TreasureToCollect.Count);
-		Console.WriteLine("  Fire " + Scene.Fire.GetComponent<SpriteRenderer>().sprite + (Scene.Fire.GetComponentInChildren<ParticleSystem>().isPlaying ? " burning" : "")
+			Console.WriteLine("  " + p.name + " at " + p.transform.position + " in " + p.rCurrentRoom + ", alpha " + p._character.GetComponent<SpriteRenderer>().color.a
+				+ ", " + p.GetComponent<Movement>().state + ", Velocity " + p._character.Anim.GetFloat("Velocity") + ", AP usage " + p.data.APUsage
+				+ (p.CarryItem != null ? ", carries " + p.CarryItem + (p._character.Anim.GetBool("Use") ? " (Use)" : "") : "") + ", treasures left " + p.TreasureToCollect.Count);
+		Console.WriteLine("  Hall alpha " + Scene.Hall.GetComponentInChildren<SpriteRenderer>().color.a + " | Library alpha " + Scene.Library.GetComponentInChildren<SpriteRenderer>().color.a
+			+ " | Fire " + Scene.Fire.GetComponent<SpriteRenderer>().sprite + (Scene.Fire.GetComponentInChildren<ParticleSystem>().isPlaying ? " burning" : "")
 			+ " | Dog at " + Scene.Dog.transform.position + " " + Scene.Dog.Head.sprite + (Scene.Dog.picked ? " following" : "")
 			+ (Scene.Win.color.a == 1 ? " | WIN: " + GameManager.Instance.CurrentPlayer.name : ""));
 	}
