@@ -497,12 +497,15 @@ namespace UnityEngine
 			Collider2D[] colliders = Object.FindObjectsOfType<Collider2D>();
 			var now = new HashSet<(Collider2D body, Collider2D trigger)>();
 			foreach (Rigidbody2D body in bodies)
+			{
+				Transform[] own = body.transform.Tree().ToArray();
 				foreach (Collider2D mine in body.gameObject.components.OfType<Collider2D>())
-					foreach (Collider2D other in colliders.Where(c => !body.transform.Tree().Contains(c.transform) && mine.Overlaps(c)))
+					foreach (Collider2D other in colliders.Where(c => !own.Contains(c.transform) && mine.Overlaps(c)))
 					{
 						if (other.isTrigger) now.Add((mine, other));
 						else if (!mine.isTrigger) body.SendMessage("OnCollisionStay2D", new Collision2D());
 					}
+			}
 			foreach (var pair in now.Where(p => !touching.Contains(p)))
 				pair.trigger.SendMessage("OnTriggerEnter2D", pair.body);
 			foreach (var pair in touching.Where(p => !now.Contains(p)))
