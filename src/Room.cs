@@ -39,8 +39,7 @@ public class Room : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		// Only objects tagged Player reveal the room; any collider leaving it hides the room
-		// again.
+		// Only objects tagged Player reveal the room, and only they hide it again on leaving.
 		if (other.tag == "Player") 
 		{
 			for (int i = 0; i < Graphics.Length; i++) 
@@ -93,6 +92,10 @@ public class Room : MonoBehaviour {
 	
 	void OnTriggerExit2D(Collider2D other)
 	{
+		if (other.tag != "Player")
+		{
+			return;
+		}
 		for (int i = 0; i < Graphics.Length; i++) 
 		{
 			iTween.FadeTo(Graphics[i].gameObject, 0f, 1f);
@@ -117,10 +120,14 @@ public class Room : MonoBehaviour {
         for (int j = 0; j < InstanceManager.Players.Count; j++)
         {
             Player Get_Current_Player = InstanceManager.Players[j];
+            // As in OnTriggerEnter2D, a player with no character is passed over.
+            if (Get_Current_Player._character == null)
+            {
+                continue;
+            }
 
             if (Get_Current_Player.rCurrentRoom == this)
             {
-                // Unlike OnTriggerEnter2D, there is no null check on _character here.
                 SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < rends.Length; i++)
                 {

@@ -55,7 +55,7 @@ public class ShowRooms : MonoBehaviour {
 
             Debug.Log("Player is: " + iCurrentPlayer);
 
-            for (int iterate = 0; iterate < iAmmount_of_Rooms; iterate++)
+            for (int iterate = 1; iterate <= iAmmount_of_Rooms; iterate++)
             {
                 Debug.Log("Player is: " + iCurrentPlayer + ", Room[" + iterate + "] status is: " + bArray_ShowRooms[iCurrentPlayer, iterate]);
                 Show_Hide_Room(iCurrentPlayer, iterate);
@@ -110,7 +110,7 @@ public class ShowRooms : MonoBehaviour {
 
     void test_Set_All_Rooms(int player_number, bool room_status)
     {
-        for (int iterate = 0; iterate < iAmmount_of_Rooms; iterate++)
+        for (int iterate = 1; iterate <= iAmmount_of_Rooms; iterate++)
         {
             Debug.Log("Player is: " + player_number + ", Room[" + iterate + "] status is: " + bArray_ShowRooms[player_number, iterate]);
             bArray_ShowRooms[player_number, iterate] = room_status;

@@ -183,6 +183,13 @@ public class JobTests
 		Assert.Equal(0f, library.color.a);
 		Assert.Equal(1f, hall.color.a);
 		Assert.Equal(1f, Alpha(Scene.Player2));
+
+		// The dog crossing out of the room leaves it shown.
+		Scene.Dog.transform.position = new Vector3(4, 0);
+		Program.Hold("Horizontal", 0, 1);
+		Scene.Dog.transform.position = new Vector3(12, 0);
+		Program.Hold("Horizontal", 0, 1);
+		Assert.Equal(1f, hall.color.a);
 	}
 
 	[Fact]
@@ -310,7 +317,7 @@ public class JobTests
 	{
 		Scene.Build();
 		Engine.Step();
-		for (int room = 0; room < 6; room++)
+		for (int room = 1; room <= 6; room++)
 			Assert.Equal(room != 5, Scene.Table.bArray_ShowRooms[1, room]);
 		Assert.False(Scene.Table.bRefreshRooms);
 	}
