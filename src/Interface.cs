@@ -4,11 +4,11 @@ public class Interface : MonoBehaviour
 {
 	private Vector2 margin;
 	public Texture2D barTexture;
-	GameManager mangGame;
+	GameManager gameManager;
 	/// <summary>
 	/// Counts down from 100 seconds and wraps back to 100.
 	/// </summary>
-	private float derp = 100f;
+	private float countdown = 100f;
 	private Sprite TargetObject;
 
 	private float Native_width = 1280f;
@@ -19,7 +19,7 @@ public class Interface : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		 mangGame = FindObjectOfType<GameManager>();
+		 gameManager = FindObjectOfType<GameManager>();
 	
 
 	}
@@ -33,11 +33,11 @@ public class Interface : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		derp -= Time.deltaTime;
+		countdown -= Time.deltaTime;
 
-		if (derp <= 0) 
+		if (countdown <= 0) 
 		{
-			derp = 100f;
+			countdown = 100f;
 		}
 	}
 
@@ -52,16 +52,16 @@ public class Interface : MonoBehaviour
 
 		GUI.matrix = Matrix4x4.TRS( new Vector3(0,0,0), Quaternion.identity, new Vector3( ratio_width, ratio_height, 1f ) );
 
-		Player activePlayer = mangGame.CurrentPlayer;
+		Player activePlayer = gameManager.CurrentPlayer;
 		float ap = activePlayer.data.AP;
 		// The AP bar is drawn only when fade state 1 is not active; its width in pixels equals the
 		// remaining AP, so 100 AP gives a 100-unit bar.
-		if (!mangGame.FadeStates (1)) {
-			GUI.Box (new Rect (75, 23, 100, 27), "Player: " + (mangGame.ActivePlayerNum + 1));
+		if (!gameManager.FadeStates (1)) {
+			GUI.Box (new Rect (75, 23, 100, 27), "Player: " + (gameManager.ActivePlayerNum + 1));
 			GUI.Box (new Rect (75, 50, 100, 27), "AP: " + (int)ap + " / 100");
 			GUI.DrawTexture (new Rect (75, 77, (int)ap, 25), barTexture);
 		}
-		if (mangGame.FadeStates(2)) {
+		if (gameManager.FadeStates(2)) {
 			GUI.Label(new Rect(500, Native_height/2 - 100, 250, 75), "Press Space to proceed next players Turn" );
 		}
 

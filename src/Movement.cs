@@ -64,19 +64,19 @@ public class Movement : MonoBehaviour
 				if (verAxis > 0 && diff.y > 0 || verAxis < 0 && diff.y < 0) verAxis = -verAxis;
 
 				// Fleeing is 1.5 times faster and costs AP in proportion to that speed.
-				Vector2 vel2 = new Vector2 (horAxis, verAxis) * movspeed * 1.5f;
-				rigidbody2D.velocity = vel2 + extraVelocity;
+				Vector2 fleeVel = new Vector2 (horAxis, verAxis) * movspeed * 1.5f;
+				rigidbody2D.velocity = fleeVel + extraVelocity;
 
-				player.data.AP -= vel2.magnitude * player.data.APUsage;
+				player.data.AP -= fleeVel.magnitude * player.data.APUsage;
 				if (player.data.AP < 0) player.EndTurn();
 
 				break;
 			case movementState.Overcautious:
-				Vector2 vel3 = new Vector2 (horAxis, verAxis) * movspeed * 0.5f;
-				rigidbody2D.velocity = vel3 + extraVelocity;
+				Vector2 cautiousVel = new Vector2 (horAxis, verAxis) * movspeed * 0.5f;
+				rigidbody2D.velocity = cautiousVel + extraVelocity;
 
 				// Cautious movement is half speed but costs twice the AP per unit of speed.
-				player.data.AP -= vel3.magnitude * player.data.APUsage * 2;
+				player.data.AP -= cautiousVel.magnitude * player.data.APUsage * 2;
 				if (player.data.AP < 0) player.EndTurn();
 				
 				break;

@@ -113,9 +113,9 @@ public class Player : MonoBehaviour
 	/// <summary>
 	/// Called by name through SendMessage from Room.OnTriggerEnter2D.
 	/// </summary>
-	void ChangeCurRoom(Room curRom) 
+	void ChangeCurRoom(Room curRoom) 
 	{
-        rCurrentRoom = curRom;
+        rCurrentRoom = curRoom;
         Debug.Log(rCurrentRoom + "  :  " + _character);
 	}
 		

@@ -10,7 +10,7 @@ public class Room : MonoBehaviour {
 	
 	MansionObject[] ChildObjects;
 	SpriteRenderer[] Graphics;
-	MeshRenderer[] Graphics2;
+	MeshRenderer[] MeshGraphics;
 	
 	GameManager mngr;
 
@@ -21,19 +21,19 @@ public class Room : MonoBehaviour {
 
 		ChildObjects = GetComponentsInChildren<MansionObject>();
 		Graphics = GetComponentsInChildren<SpriteRenderer>();
-		Graphics2 = GetComponentsInChildren<MeshRenderer>();
+		MeshGraphics = GetComponentsInChildren<MeshRenderer>();
 
 
-		Debug.Log(Graphics2.Length);
+		Debug.Log(MeshGraphics.Length);
 		for (int i = 0; i < Graphics.Length; i++) 
 		{
 			// Zero-duration fades hide every room at start, so rooms appear only once entered.
 			iTween.FadeTo(Graphics[i].gameObject, 0, 0);
 		}
 
-		for (int i = 0; i < Graphics2.Length; i++) 
+		for (int i = 0; i < MeshGraphics.Length; i++) 
 		{
-			iTween.FadeTo(Graphics2[i].gameObject, 0, 0);
+			iTween.FadeTo(MeshGraphics[i].gameObject, 0, 0);
 		}
 	}
 
@@ -46,9 +46,9 @@ public class Room : MonoBehaviour {
 			{
 				iTween.FadeTo(Graphics[i].gameObject, 1f, 1f);
 			}
-			for (int i = 0; i < Graphics2.Length; i++) 
+			for (int i = 0; i < MeshGraphics.Length; i++) 
 			{
-				iTween.FadeTo(Graphics2[i].gameObject, 1f, 1f);
+				iTween.FadeTo(MeshGraphics[i].gameObject, 1f, 1f);
 			}
 
 			// Updates the entering player's room before the loop below, so that player counts as
@@ -57,16 +57,16 @@ public class Room : MonoBehaviour {
 
 			for (int j = 0; j < InstanceManager.Players.Count; j++) 
 			{
-				Player Get_Current_Player = InstanceManager.Players[j];
-                Debug.Log("Player room: " + Get_Current_Player.rCurrentRoom + ".  current room: " + this);
+				Player player = InstanceManager.Players[j];
+                Debug.Log("Player room: " + player.rCurrentRoom + ".  current room: " + this);
 
                 // Characters in this room are faded in and all others out, so players only see who
                 // shares their room.
-                if (Get_Current_Player.rCurrentRoom == this )
+                if (player.rCurrentRoom == this )
 				{
-					if (Get_Current_Player._character != null) 
+					if (player._character != null) 
 					{
-						SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+						SpriteRenderer[] rends = player._character.GetComponentsInChildren<SpriteRenderer>();
 						for (int i = 0; i < rends.Length; i++) 
 						{
 							iTween.FadeTo(rends[i].gameObject, 1f, 1f);
@@ -77,9 +77,9 @@ public class Room : MonoBehaviour {
 					
 				}
 				
-				else if (Get_Current_Player._character != null)
+				else if (player._character != null)
 				{ 
-					SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+					SpriteRenderer[] rends = player._character.GetComponentsInChildren<SpriteRenderer>();
 					for (int i = 0; i < rends.Length; i++) 
 					{
 						iTween.FadeTo(rends[i].gameObject, 0, 1f);
@@ -100,9 +100,9 @@ public class Room : MonoBehaviour {
 		{
 			iTween.FadeTo(Graphics[i].gameObject, 0f, 1f);
 		}
-		for (int i = 0; i < Graphics2.Length; i++) 
+		for (int i = 0; i < MeshGraphics.Length; i++) 
 		{
-			iTween.FadeTo(Graphics2[i].gameObject, 0f, 1f);
+			iTween.FadeTo(MeshGraphics[i].gameObject, 0f, 1f);
 		}
 	}
 
@@ -112,23 +112,23 @@ public class Room : MonoBehaviour {
         {
             iTween.FadeTo(Graphics[i].gameObject, 1f, 1f);
         }
-        for (int i = 0; i < Graphics2.Length; i++)
+        for (int i = 0; i < MeshGraphics.Length; i++)
         {
-            iTween.FadeTo(Graphics2[i].gameObject, 1f, 1f);
+            iTween.FadeTo(MeshGraphics[i].gameObject, 1f, 1f);
         }
 
         for (int j = 0; j < InstanceManager.Players.Count; j++)
         {
-            Player Get_Current_Player = InstanceManager.Players[j];
+            Player player = InstanceManager.Players[j];
             // As in OnTriggerEnter2D, a player with no character is passed over.
-            if (Get_Current_Player._character == null)
+            if (player._character == null)
             {
                 continue;
             }
 
-            if (Get_Current_Player.rCurrentRoom == this)
+            if (player.rCurrentRoom == this)
             {
-                SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+                SpriteRenderer[] rends = player._character.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < rends.Length; i++)
                 {
                     iTween.FadeTo(rends[i].gameObject, 1f, 1f);
@@ -138,7 +138,7 @@ public class Room : MonoBehaviour {
 
             else
             {
-                SpriteRenderer[] rends = Get_Current_Player._character.GetComponentsInChildren<SpriteRenderer>();
+                SpriteRenderer[] rends = player._character.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < rends.Length; i++)
                 {
                     iTween.FadeTo(rends[i].gameObject, 0f, 1f);
@@ -153,9 +153,9 @@ public class Room : MonoBehaviour {
         {
             iTween.FadeTo(Graphics[i].gameObject, 0f, 1f);
         }
-        for (int i = 0; i < Graphics2.Length; i++)
+        for (int i = 0; i < MeshGraphics.Length; i++)
         {
-            iTween.FadeTo(Graphics2[i].gameObject, 0f, 1f);
+            iTween.FadeTo(MeshGraphics[i].gameObject, 0f, 1f);
         }
 
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TreasureObject : MonoBehaviour
 {
-    private TreasureType TT;
+    private TreasureType treasureType;
     private SpriteRenderer spriteRend;
 
     public Sprite TreasureSprite;
@@ -12,7 +12,7 @@ public class TreasureObject : MonoBehaviour
     /// </summary>
     public void Initialize(TreasureType type, Sprite sprite)
     {
-        TT = type;
+        treasureType = type;
         spriteRend = gameObject.GetComponent<SpriteRenderer>();
         spriteRend.sprite = sprite;
         TreasureSprite = sprite;
