@@ -21,7 +21,7 @@ public class CameraControl : MonoBehaviour {
 		if (target == null) return;
 		// Runs in FixedUpdate, so the camera eases toward the target at the physics rate; a larger
 		// smoothTime gives a slower catch-up.
-		transform.position = Vector3.SmoothDamp(transform.position, target.transform.position, ref velocity, smoothTime);
+		transform.position = Vector3.SmoothDamp(transform.position, target.position, ref velocity, smoothTime);
 	}
 
     public void CameraFadeTo()

@@ -50,7 +50,7 @@ public class Interface : MonoBehaviour
 		float ratio_width = Screen.width  / Native_width;
 		float ratio_height = Screen.height / Native_height;
 
-		GUI.matrix = Matrix4x4.TRS( new Vector3(0,0,0), Quaternion.identity, new Vector3( ratio_width, ratio_height, 1f ) );
+		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3( ratio_width, ratio_height, 1f ) );
 
 		Player activePlayer = gameManager.CurrentPlayer;
 		float ap = activePlayer.data.AP;

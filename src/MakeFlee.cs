@@ -16,7 +16,7 @@ public class MakeFlee : MonoBehaviour {
 			{
 				// The flag goes on the Player two levels up, the owner of this character, not on
 				// the player who is fleeing.
-				if (phobiatype == Phobia.fearOfMen) transform.parent.transform.parent.GetComponent<Player>().AndroPhobiaUsed = true;
+				if (phobiatype == Phobia.fearOfMen) transform.parent.parent.GetComponent<Player>().AndroPhobiaUsed = true;
 				GameManager.Instance.CurrentPlayer.Flee(transform.parent);
 				Debug.Log("Has phobia");
 

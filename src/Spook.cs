@@ -46,7 +46,7 @@ public class Spook : MonoBehaviour
 			{
 				// Prevention works only when the equipped item name equals the source's method
 				// string.
-				list[i].possibleToPrevent = true && equippedItem == list[i].workablePreventMethod;
+				list[i].possibleToPrevent = equippedItem == list[i].workablePreventMethod;
 				if (list[i].possibleToPrevent) 
 				{
 					if (list[i].fullPrevent == false) 

@@ -121,7 +121,6 @@ public class dog : MonoBehaviour
 		if (rigidbody2D.velocity.x < 0)
 				{
 				Vector3 lScale = transform.localScale;
-				lScale = transform.localScale;
 				lScale.x = -1;
 				
 				transform.localScale = lScale;		
@@ -129,7 +128,6 @@ public class dog : MonoBehaviour
 			else
 			{
 				Vector3 lScale = transform.localScale;
-				lScale = transform.localScale;
 				lScale.x = 1;
 				
 				transform.localScale = lScale;
@@ -166,7 +164,6 @@ public class dog : MonoBehaviour
 			if (rigidbody2D.velocity.x < 0)
 			{
 				Vector3 lScale = transform.localScale;
-				lScale = transform.localScale;
 				lScale.x = -1;
 				
 				transform.localScale = lScale;		
@@ -174,7 +171,6 @@ public class dog : MonoBehaviour
 			else
 			{
 				Vector3 lScale = transform.localScale;
-				lScale = transform.localScale;
 				lScale.x = 1;
 				
 				transform.localScale = lScale;
